@@ -1,0 +1,8 @@
+/// <summary>
+/// Numbering starts at 1, so the default value 0 matches neither position.
+/// </summary>
+public enum IronSourceBannerPosition
+{
+    TOP = 1,
+    BOTTOM = 2
+}
