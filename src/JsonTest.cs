@@ -4,14 +4,6 @@ using System;
 
 public class JsonTest : MonoBehaviour {
 
-    [Serializable]
-    public class ComboData
-    {
-        public int counts;
-        public string name;
-        public int comboNumber;
-    }
-
     public string[] savedToJson_String;
 
     public List<ComboData> comboData = new List<ComboData>();

@@ -186,7 +186,7 @@ public class PlayerEfficiencyMenuListener : MonoBehaviour
         // clears all subscribers.
         InsufficientAmountDialogListener.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
         InsufficientAmountDialogListener.descriptionText = "InSufficient Coins";
-        AlertDialogManager.enableCloseButton = true;
+        InsufficientAmountDialogListener.enableCloseButton = true;
         Instantiate(PrefabsContainer.instance.InsufficientAmountDialogue);
     }
 

@@ -568,6 +568,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 
 	public void buyButtonClicked()
 	{
+		updateEnemyPrice();
 		// Coins are deducted and the opponent is unlocked only when the balance covers the price.
 		// Otherwise the shortfall is stored for the dialog.
 		if (GameConstants.getCoins () >= playerPrice) {
@@ -580,7 +581,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 			// not stack subscriptions.
 			InsufficientAmountDialogListener.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
 			InsufficientAmountDialogListener.descriptionText = "InSufficient Coins";
-			AlertDialogManager.enableCloseButton = true;
+			InsufficientAmountDialogListener.enableCloseButton = true;
 			Instantiate (PrefabsContainer.instance.InsufficientAmountDialogue);
 		}
     }
