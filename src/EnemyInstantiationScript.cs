@@ -12,7 +12,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
 
 	public List<GameObject> Enemies = new List<GameObject>();
 	/// <summary>
-	/// Names for substitutes by slot, so index 0 and index 1 both get P1.
+	/// Names for substitutes by one-based slot; index 0 is not used.
 	/// </summary>
 	string[] SubPlayers_Names = new string[]{"P1","P1","P2"};
 
@@ -141,8 +141,8 @@ public class EnemyInstantiationScript : MonoBehaviour {
             }
 		}
 		// playerNumber indexes the accumulated list, so this method expects to be called in slot
-		// order from an empty list, with at most three slots.
-		Enemies[playerNumber].gameObject.name = SubPlayers_Names[playerNumber];
+		// order from an empty list, with at most two slots.
+		Enemies[playerNumber].gameObject.name = SubPlayers_Names[playerNumber + 1];
 		
 	}
 	

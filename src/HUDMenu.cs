@@ -48,6 +48,7 @@ public class HUDMenu : MonoBehaviour
 		
 		enemyLifeBar.fillAmount = 1.0f;
 		playerLifeBar.fillAmount = 1.0f;
+		InitialiseEnemySubs();
 	}
 
 	void Awake()
@@ -245,7 +246,7 @@ public class HUDMenu : MonoBehaviour
 	public void UpdateEnemySubs()
 	{
 		enemySubButtons[GameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(0).GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[GameConstants.GetSelectedEnemy(GameConstants.Enemy_CurrentActive-1)];
-		enemySubButtons[GameConstants.Enemy_SelectedSubstitute - 1].transform.GetChild(1).GetComponent<Image>().fillAmount = GameConstants.Enemies_Life[GameConstants.Enemy_CurrentActive - 1]/100.0f;
+		enemySubButtons[GameConstants.Enemy_SelectedSubstitute - 1].transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().fillAmount = GameConstants.Enemies_Life[GameConstants.Enemy_CurrentActive - 1]/100.0f;
 	}
 
     
