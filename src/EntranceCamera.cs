@@ -113,7 +113,7 @@ public class EntranceCamera : MonoBehaviour {
                 LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
                 break;
             case (LevelManager.GameCameraState.OWN_FOCUS):
-                smoothFollow(target, distance, height, heightDamping, rotationDamping);
+                smoothFollow(isEnemyActive ? enemyPlayer : target, distance, height, heightDamping, rotationDamping);
                 break;
             case (LevelManager.GameCameraState.ENEMY_FOCUS):
                 if (enemyPlayer == null) {
