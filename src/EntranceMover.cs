@@ -258,13 +258,13 @@ public class EntranceMover : MonoBehaviour {
                 break;
             case (GameConstants.EntranceModes.Bike):
 				AnimateEnemiesFor("Bike");
-                bikeModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[1];
+                bikeModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[0];
                 bikeAnimatorEnemy = bikeModelEnemy.GetComponent<Animator>();
                 break;
             case (GameConstants.EntranceModes.Car):
 				AnimateEnemiesFor("Car");
-                // Car and bike give the enemy its own vehicle at index 1; skateboard reuses index 0,
-                // the same object as the own team.
+                // Car mode gives the enemy its own vehicle at index 1; bike and skateboard reuse
+                // index 0, the same object as the own team.
                 carModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[1];
                 carAnimatorEnemy = carModelEnemy.GetComponent<Animator>();
                 break;

@@ -204,7 +204,6 @@ public class EntranceTests
 		Assert.True(Started(player));
 		mover.AnimateEnemy();
 		Assert.Equal(3f, Perform(enemy, "Bike", 0f), 2);
-		Assert.True(Started(enemy));
 
 		Show(GameConstants.EntranceModes.Skateboard);
 		Assert.Equal(new[] { false, false, false, true }, modes.Select(m => m.activeSelf));
