@@ -30,7 +30,7 @@ public class LevelsOfPlayer : MonoBehaviour {
     }
 
 	void Start () {
-		SetProgressOfThisPlayer();
+
 	}
 	
 	// Update is called once per frame

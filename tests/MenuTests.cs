@@ -287,8 +287,10 @@ public class MenuTests
 	void MapOf(int player)
 	{
 		PlayerPrefs.SetInt("selectedPlayer_0", player);
-		using (Host.Scene()) Stage.Add<LevelsOfPlayer>("LevelsMap");
+		LevelsOfPlayer map;
+		using (Host.Scene()) map = Stage.Add<LevelsOfPlayer>("LevelsMap");
 		Host.Frames(1);
+		map.SetProgressOfThisPlayer();
 	}
 
 	[Fact]
