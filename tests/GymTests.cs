@@ -5,13 +5,15 @@ using Xunit;
 public class GymTests
 {
 	PlayerEfficiencyMenuListener gym;
-	GameObject dialog;
 
-	void Open()
+	/// <summary>The gym screen and what it reaches: the prefabs (dialog, versus and main menus), the click sound and the
+	/// ad controller on the object tagged UI.</summary>
+	internal static PlayerEfficiencyMenuListener Open()
 	{
+		PlayerEfficiencyMenuListener gym;
 		using (Host.Scene())
 		{
-			dialog = new GameObject("InsufficientAmountDialogue");
+			GameObject dialog = new GameObject("InsufficientAmountDialogue");
 			InsufficientAmountDialogListener listener = dialog.AddComponent<InsufficientAmountDialogListener>();
 			listener.descriptionLabel = Stage.Add<Text>("Description", dialog.transform);
 			listener.neededCoinsLabel = Stage.Add<Text>("NeededCoins", dialog.transform);
@@ -36,8 +38,13 @@ public class GymTests
 			gym.nextDefense = Stage.Add<UISlider>("NextDefence", screen);
 			gym.currentStrength = Stage.Add<UISlider>("CurrentStrength", screen);
 			gym.nextStrength = Stage.Add<UISlider>("NextStrength", screen);
+			GameObject music = new GameObject("BackgroundMusic");
+			music.AddComponent<AudioSource>();
+			music.AddComponent<BackgroundMusicController>().buttonClickSound = new AudioClip { name = "click" };
+			new GameObject("AdController") { tag = "UI" }.AddComponent<AdController>();
 		}
 		Host.Frames(2);
+		return gym;
 	}
 
 	[Fact]
@@ -46,7 +53,7 @@ public class GymTests
 		Stage.Reset();
 		GameConstants.updateCoins(1000);
 		PlayerPrefs.SetFloat("playerStamina", 40f);
-		Open();
+		gym = Open();
 		int price = itemsPriceMenu.playerGymUpgradeLevel[5];
 		Assert.Equal("40", gym.player_current_staminaValue.text);
 		Assert.Equal(string.Empty + price, gym.buyStaminaLabel.text);
@@ -61,7 +68,63 @@ public class GymTests
 		Assert.Empty(Host.errors);
 
 		Stage.Reset(false);
-		Open();
+		gym = Open();
 		Assert.Equal("50", gym.player_current_staminaValue.text);
+	}
+
+	[Fact]
+	public void StartShowsSlidersAndRemovesTheBuyControlOfAStatAtTheCap()
+	{
+		Stage.Reset();
+		GameConstants.updateCoins(1000);
+		PlayerPrefs.SetFloat("playerStamina", 80f);
+		PlayerPrefs.SetFloat("playerDefence", 90f);
+		gym = Open();
+		Transform buyStamina = gym.buyStaminaLabel.transform.parent;
+		Assert.Equal(0.8f, gym.currentStamina.value, 3);
+		Assert.Equal(0.9f, gym.nextStamina.value, 3);
+		Assert.Equal("600", gym.buyStaminaLabel.text);
+		Assert.Equal("90", gym.player_current_defenseValue.text);
+		Assert.True(gym.buyDefenceLabel == null);
+		Assert.Equal(0.4f, gym.currentStrength.value, 3);
+		Assert.Equal(0.5f, gym.nextStrength.value, 3);
+		Assert.Equal("250", gym.buyStrengthLabel.text);
+
+		gym.increaseStaminaButton();
+		Host.Frame();
+		Assert.Equal(400, GameConstants.getCoins());
+		Assert.Equal("90", gym.player_current_staminaValue.text);
+		Assert.Equal(0.9f, gym.currentStamina.value, 3);
+		Assert.True(buyStamina == null);
+		Assert.Equal(90f, PlayerPrefs.GetFloat("playerStamina"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void BackGoesToVersusFromStrengthSelectionClosesInAMatchElseGoesToTheMainMenu()
+	{
+		Stage.Reset();
+		MenuManager.subState = MenuManager.SubMenuState.STRENGTH_MENU;
+		Assert.Equal("VersusMenu(Clone)", Back());
+		Stage.Reset();
+		Application.LoadLevel("Boxing_Match");
+		Assert.Null(Back());
+		Stage.Reset();
+		MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
+		Assert.Equal("MainMenu(Clone)", Back());
+		Assert.Equal(MenuManager.MenuState.MAIN_MENU, MenuManager.state);
+		Assert.Empty(Host.errors);
+	}
+
+	/// <summary>Taps back on a new gym, checks the gym is gone and names the menu it opened.</summary>
+	string Back()
+	{
+		gym = Open();
+		gym.BackButtonClicked();
+		Host.Frame();
+		Assert.True(gym == null);
+		foreach (string menu in new[] { "VersusMenu(Clone)", "MainMenu(Clone)" })
+			if (GameObject.Find(menu) != null) return menu;
+		return null;
 	}
 }
