@@ -27,10 +27,6 @@ public class TweenRotation : MonoBehaviour
             enabled = false;
             return;
         }
-        float t = timer / duration;
-        transform.localEulerAngles = new Vector3(
-            from.x + (to.x - from.x) * t,
-            from.y + (to.y - from.y) * t,
-            from.z + (to.z - from.z) * t);
+        transform.localEulerAngles = Vector3.Lerp(from, to, timer / duration);
     }
 }

@@ -31,9 +31,6 @@ public class TweenScale : MonoBehaviour
             float phase = (timer / duration) % 2f;
             t = phase <= 1f ? phase : 2f - phase;
         }
-        transform.localScale = new Vector3(
-            from.x + (to.x - from.x) * t,
-            from.y + (to.y - from.y) * t,
-            from.z + (to.z - from.z) * t);
+        transform.localScale = Vector3.Lerp(from, to, t);
     }
 }
