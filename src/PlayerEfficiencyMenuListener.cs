@@ -210,7 +210,7 @@ public class PlayerEfficiencyMenuListener : MonoBehaviour
             Instantiate(PrefabsContainer.instance.VersusMenuPrefab);
             Destroy(transform.root.gameObject);
         }
-        else if (Application.loadedLevelName.Equals("Boxing_Match"))// gym in the match quick store opening
+        else if (Application.loadedLevelName.Equals("Wrestling_Match"))// gym in the match quick store opening
         {
             Destroy(transform.root.gameObject);
         }

@@ -44,7 +44,8 @@ public class ComboTests
 			header = Stage.Add<HeaderMenuListener>("Header");
 			header.tag = "Header";
 			header.coinsLabel = Stage.Add<Text>("Coins", header.transform);
-			header.playerName = Stage.Add<Text>("Name", Stage.Add<InputField>("NameField", header.transform).transform);
+			InputField field = Stage.Add<InputField>("NameField", header.transform);
+			header.playerName = field.textComponent = Stage.Add<Text>("Name", field.transform);
 			header.ownFace1 = Stage.Add<Image>("Face1", header.transform);
 			header.ownFace2 = Stage.Add<Image>("Face2", header.transform);
 			header.sp_player = prefabs.playerAvatars;

@@ -107,7 +107,7 @@ public class GymTests
 		MenuManager.subState = MenuManager.SubMenuState.STRENGTH_MENU;
 		Assert.Equal("VersusMenu(Clone)", Back());
 		Stage.Reset();
-		Application.LoadLevel("Boxing_Match");
+		ControllerScript.LoadGamePlayScene();
 		Assert.Null(Back());
 		Stage.Reset();
 		MenuManager.state = MenuManager.MenuState.VERSUS_MENU;

@@ -33,7 +33,8 @@ public class MenuTests
 			GameObject bar = new GameObject("Header") { tag = "Header" };
 			header = bar.AddComponent<HeaderMenuListener>();
 			header.coinsLabel = Stage.Add<Text>("Coins", bar.transform);
-			header.playerName = Stage.Add<Text>("Text", Stage.Add<InputField>("Name", bar.transform).transform);
+			InputField field = Stage.Add<InputField>("Name", bar.transform);
+			header.playerName = field.textComponent = Stage.Add<Text>("Text", field.transform);
 			header.ownFace1 = Stage.Add<Image>("Face1", bar.transform);
 			header.ownFace2 = Stage.Add<Image>("Face2", bar.transform);
 			header.sp_player = faces;
@@ -66,7 +67,7 @@ public class MenuTests
 		MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
 		Header();
 		Assert.Equal("720", header.coinsLabel.text);
-		Assert.Equal("Ana", NameField.text);
+		Assert.Equal("Ana", header.playerName.text);
 		Assert.Same(faces[0], header.ownFace1.sprite);
 		Assert.Same(faces[1], header.ownFace2.sprite);
 		AssertSound(true);
@@ -76,7 +77,9 @@ public class MenuTests
 		header.gameSoundOnOff();
 		AssertSound(true);
 
-		header.playerName.text = "Bo";
+		header.SubmitMyName();
+		Assert.Equal("Ana", PlayerPrefs.GetString("playerName"));
+		NameField.text = "Bo";
 		header.SubmitMyName();
 		Assert.Equal("Bo", PlayerPrefs.GetString("playerName"));
 
@@ -171,7 +174,7 @@ public class MenuTests
 		Assert.Equal(2, PlayerPrefs.GetInt("myTeam"));
 		Assert.Equal(0, PlayerPrefs.GetInt("worldCupProgress"));
 		Assert.Equal(0, PlayerPrefs.GetInt("suddenDeathWinner"));
-		Assert.Equal("Ana", NameField.text);
+		Assert.Equal("Ana", header.playerName.text);
 		Host.Frames(1);
 		Assert.True(profileRoot == null);
 		Assert.True(Exists("PlayerCustomizationMenu(Clone)"));

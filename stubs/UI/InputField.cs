@@ -5,10 +5,17 @@ namespace UnityEngine.UI
     {
         string m_Text = string.Empty;
 
+        // The Text that shows the field's text; the scene sets it.
+        public Text textComponent;
+
         public string text
         {
             get => m_Text;
-            set => m_Text = value ?? string.Empty;
+            set
+            {
+                m_Text = value ?? string.Empty;
+                if (textComponent != null) textComponent.text = m_Text;
+            }
         }
     }
 }
