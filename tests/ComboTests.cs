@@ -41,16 +41,7 @@ public class ComboTests
 			box.GetComponent<TweenRotation>().enabled = false;
 			prefabs.ParentBoxerPrefab = Host.Prefab(box);
 
-			header = Stage.Add<HeaderMenuListener>("Header");
-			header.tag = "Header";
-			header.coinsLabel = Stage.Add<Text>("Coins", header.transform);
-			InputField field = Stage.Add<InputField>("NameField", header.transform);
-			header.playerName = field.textComponent = Stage.Add<Text>("Name", field.transform);
-			header.ownFace1 = Stage.Add<Image>("Face1", header.transform);
-			header.ownFace2 = Stage.Add<Image>("Face2", header.transform);
-			header.sp_player = prefabs.playerAvatars;
-			header.soundButton = Stage.Add<Image>("Sound", header.transform).gameObject;
-			header.soundButton.AddComponent<Button>();
+			header = Stage.Header(prefabs.playerAvatars);
 
 			menuPlayers = new GameObject("MenuPlayers").transform;
 			new GameObject("OpponentTeam").tag = "OponentTeam";

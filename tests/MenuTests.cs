@@ -30,16 +30,7 @@ public class MenuTests
 			prefabs.SettingsMenu = Host.Prefab(new GameObject("SettingsMenu"));
 			prefabs.PlayerProfileMenu = Host.Prefab(new GameObject("PlayerProfileMenu"));
 			prefabs.MainMenuPrefab = Host.Prefab(new GameObject("MainMenu"));
-			GameObject bar = new GameObject("Header") { tag = "Header" };
-			header = bar.AddComponent<HeaderMenuListener>();
-			header.coinsLabel = Stage.Add<Text>("Coins", bar.transform);
-			InputField field = Stage.Add<InputField>("Name", bar.transform);
-			header.playerName = field.textComponent = Stage.Add<Text>("Text", field.transform);
-			header.ownFace1 = Stage.Add<Image>("Face1", bar.transform);
-			header.ownFace2 = Stage.Add<Image>("Face2", bar.transform);
-			header.sp_player = faces;
-			header.soundButton = Stage.Add<Image>("Sound", bar.transform).gameObject;
-			header.soundButton.AddComponent<Button>();
+			header = Stage.Header(faces);
 			header.sp_soundon = on;
 			header.sp_soundoff = off;
 			if (withUi) AdUi();

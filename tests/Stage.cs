@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +46,22 @@ public static class Stage
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.SetParent(parent, false);
 		return go.AddComponent<T>();
+	}
+
+	/// <summary>The header bar as its scene holds it: the name field shows its text in the header's playerName.</summary>
+	public static HeaderMenuListener Header(Sprite[] avatars)
+	{
+		HeaderMenuListener header = Add<HeaderMenuListener>("Header");
+		header.tag = "Header";
+		header.coinsLabel = Add<Text>("Coins", header.transform);
+		InputField field = Add<InputField>("NameField", header.transform);
+		header.playerName = field.textComponent = Add<Text>("Name", field.transform);
+		header.ownFace1 = Add<Image>("Face1", header.transform);
+		header.ownFace2 = Add<Image>("Face2", header.transform);
+		header.sp_player = avatars;
+		header.soundButton = Add<Image>("Sound", header.transform).gameObject;
+		header.soundButton.AddComponent<Button>();
+		return header;
 	}
 
 	/// <summary>A new empty object named name under parent.</summary>
