@@ -15,9 +15,8 @@ public class AudienceContrler : MonoBehaviour
 
         foreach (Animation anim in animations)
         {
-            // The integer Random.Range excludes its upper bound, so only the first five names
-            // (indices 0 to 4) can be chosen.
-            string random = names[Random.Range(0, 5)];
+            // The integer Random.Range excludes its upper bound, so every name can be chosen.
+            string random = names[Random.Range(0, names.Length)];
             anim.wrapMode = WrapMode.Loop;
             anim.GetComponent<Animation>().CrossFade(random);
             // make each go to different point in the animation

@@ -164,10 +164,11 @@ public static CameraScript instance;
                 }
                 // A focus transform that lost its tag belongs to a swapped-out fighter, so both
                 // are fetched again.
-                if(target.gameObject.tag!="PlayerCamerFocus" || enemyPlayer.gameObject.tag !="EnemyCameraFocus"){
+                // Either may still be missing after the fetch above; smoothFollow then waits.
+                if(target != null && enemyPlayer != null && (target.gameObject.tag!="PlayerCamerFocus" || enemyPlayer.gameObject.tag !="EnemyCameraFocus")){
                     GetPlayerAndEnemy();
                 }
-                if(!target.root.gameObject.activeInHierarchy||target.root.gameObject == null){
+                if(target != null && (!target.root.gameObject.activeInHierarchy||target.root.gameObject == null)){
                     GetPlayerAndEnemy();
                 }
             }
@@ -199,6 +200,9 @@ public static CameraScript instance;
         #endregion
 
         cameraState = LevelManager.cameraState.ToString();
+        // Outside a round break the enemy hold is refilled for the next one.
+        if (LevelManager.cameraState != LevelManager.GameCameraState.ROUND_BREAK)
+            countTimer = 100.0f;
 
         // PLAYING lasts one frame and then becomes OWN_FOCUS.
         switch (LevelManager.cameraState)
@@ -275,8 +279,7 @@ public static CameraScript instance;
 				break;
 			
 			case LevelManager.GameCameraState.ROUND_BREAK:
-				// Follows the enemy while countTimer is positive, then ownPlayer; countTimer is
-				// never reset here, so later round breaks go straight to ownPlayer.
+				// Follows the enemy while countTimer is positive, then ownPlayer.
 				if (countTimer > 0.0f)
 				{
 					if (enemyPlayer == null)

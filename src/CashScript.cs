@@ -29,7 +29,8 @@ public class CashScript : MonoBehaviour {
 		cashValue = cashValue+1;
 		valueLabel.text = string.Empty+cashValue;
 		iTween.MoveTo(cashBg , iTween.Hash("y", 0 , "easetype" ,iTween.EaseType.easeInOutSine, "time" , 0.5f , "islocal" , true));
-		// Each call schedules its own hide, so rapid points never reset the three-second timer.
+		// Each point restarts the three-second timer, so the box hides 3 s after the last point.
+		CancelInvoke("hideNow");
 		Invoke("hideNow" , 3);
 	}
 

@@ -19,10 +19,9 @@ public class ChaseCamera : MonoBehaviour {
             transform.localEulerAngles = new Vector3(0, mainCamera.transform.localEulerAngles.y, 0);
             transform.localPosition = mainCamera.transform.localPosition;
         }
-        else
+        else if (Camera.main != null)
         {
-            // Camera.main may be null at this point, and this line then throws until a main camera
-            // exists.
+            // Waits until a main camera exists.
             mainCamera = Camera.main.transform.gameObject;
         }
     }

@@ -350,8 +350,8 @@ public class ComboSelectionMenuManager : MonoBehaviour
             if (myCombos.Count >= GameConstants.TotalAllowedCombos)
                 return;
 
-            // comboNumber + 1 must be a valid index into CombosUnlock_AtLevel.
-            if (GameConstants.CombosUnlock_AtLevel[comboNumber + 1] >= levelsUnlocked || myCombos.Contains(comboNumber + 1))
+            // Past the last combo there is nothing above, so the cursor steps back.
+            if (comboNumber + 1 >= GameConstants.CombosUnlock_AtLevel.Length || GameConstants.CombosUnlock_AtLevel[comboNumber + 1] >= levelsUnlocked || myCombos.Contains(comboNumber + 1))
             {
                 if ((comboNumber + 1) < totalCombosUnlocked)
                 {

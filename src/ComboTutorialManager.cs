@@ -89,10 +89,14 @@ public class ComboTutorialManager : MonoBehaviour
     public void PointAddButton()
     {
         // PointAddButton can be called directly, so the pending wait is stopped to keep the add
-        // step from showing twice.
+        // step from showing twice, and what it would have shown again is shown here.
         if (comboWaitCoroutine != null)
         {
             StopCoroutine(comboWaitCoroutine);
+            priceDisplayer.SetActive(true);
+            tutorialPanel.SetActive(true);
+            originToMoveTo.SetActive(true);
+            itemsContainer.SetActive(true);
         }
         addButton.GetComponent<TweenScale>().enabled = true;
         descriptionText.text = "Click button to add combo for its price";

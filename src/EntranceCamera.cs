@@ -72,10 +72,9 @@ public class EntranceCamera : MonoBehaviour {
                 toRotation = new Vector3(toRotation.x, -110f, toRotation.z);
                 target.gameObject.GetComponent<TweenRotation>().from = fromRotation;
                 target.gameObject.GetComponent<TweenRotation>().to = toRotation;
-                // Exact float comparison: with distance rising by 0.5 per frame from
-                // defaultDistance, it only stops if it lands exactly on Distance_2nd, e.g. 10
-                // reaching -10 never happens, so growth is unbounded.
-                if (distance != Distance_2nd) {
+                // Distance rises by 0.5 per frame from defaultDistance until it reaches
+                // Distance_2nd; one already at or past it stays where it is.
+                if (distance < Distance_2nd) {
                     distance += 0.5f;
                     height += 0.02f;
                 }
@@ -96,7 +95,7 @@ public class EntranceCamera : MonoBehaviour {
                 toRotation = new Vector3(toRotation.x, -110f, toRotation.z);
                 enemyPlayer.gameObject.GetComponent<TweenRotation>().from = fromRotation;
                 enemyPlayer.gameObject.GetComponent<TweenRotation>().to = toRotation;
-                if (distance != Distance_2nd) {
+                if (distance < Distance_2nd) {
                     distance += 0.5f;
                     height += 0.02f;
                 }

@@ -105,7 +105,7 @@ public class EntranceMenuManager : MonoBehaviour {
             }
         }
 
-        for (int i = 0; i < MenuDancingCharacters.Length; i++)
+        for (int i = 0; i < menuDancingCharacters_Animator.Length; i++)
         {
             menuDancingCharacters_Animator[i].SetBool("PlayerDance", true);
         }

@@ -281,9 +281,8 @@ public class EntranceMover : MonoBehaviour {
 		maxActionBlend = 6;
 		for (int i = 0; i < GameConstants.TotalPlayers; i++)
 		{
-			 // Exclusive upper bound: enemy action blend is 0 to 5, one fewer than the players' 0
-			 // to 6.
-			 randomBlend = Random.Range(minActionBlend, maxActionBlend);
+			 // Inclusive of maxActionBlend, as for the players: 0 to 6.
+			 randomBlend = Random.Range(minActionBlend, maxActionBlend + 1);
 			 enemyAnim[i].SetFloat("BlendValue", randomBlend);
 		}
 		

@@ -44,7 +44,7 @@ public class EnvironmentCamera : MonoBehaviour {
             transform.position -= currentRotation * Vector3.forward * distance;
 
             // Set the height of the camera
-            transform.position = new Vector3(0, currentHeight, transform.position.z);
+            transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 
             // Always look at the target
             transform.LookAt(target, Vector3.up);

@@ -18,9 +18,8 @@ public class RaycasterScript : MonoBehaviour {
 
 
 
-		// With the defaults this is 11 << 12, a mask of layers 12, 14 and 15, not layers 11 and
-		// 12.
-		int layerMask = minLayerMask << maxLayerMask;
+		// With the defaults, a mask of layers 11 and 12.
+		int layerMask = (1 << minLayerMask) | (1 << maxLayerMask);
 		// checking if the game is still going or not
 		if (GameConstants.winStatus == GameConstants.WinStatus.NONE && GameObject.FindGameObjectWithTag("HUD") !=null) {
 

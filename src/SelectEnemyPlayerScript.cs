@@ -99,6 +99,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 
 		}
 		Destroy (MenuPlayers.transform.GetChild (1).gameObject);
+		enemyinstantiated = false;
 	}
 
 	public void OnShow()
@@ -136,9 +137,11 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 		MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
 		ControllerScript.team1 = GameConstants.mySelectedTeam;
 
-		if (GameConstants.mode == GameConstants.GameMode.MAP_MATCH && !enemyinstantiated) {
-			GetEnemiesFromCustomArray ();
-			enemyinstantiated = true;
+		if (GameConstants.mode == GameConstants.GameMode.MAP_MATCH) {
+			if (!enemyinstantiated) {
+				GetEnemiesFromCustomArray ();
+				enemyinstantiated = true;
+			}
 		} 
 		else if(GameConstants.mode == GameConstants.GameMode.CLASHMODE)
 		{
@@ -631,7 +634,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 	}
     public void DestroyEnemyPlayers()
     {
-        Destroy(enemy);
+        foreach (Transform box in MenuPlayers.transform.GetChild (0))
+            Destroy(box.gameObject);
     }
 
 	/// <summary>

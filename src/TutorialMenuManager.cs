@@ -101,11 +101,15 @@ public class TutorialMenuManager : MonoBehaviour
     {
         punchesButton.gameObject.SetActive(false);
         kicksButton.gameObject.SetActive(false);
+        doublePunchButton.gameObject.SetActive(false);
+        cutPunchesButton.gameObject.SetActive(false);
         comboButton.gameObject.SetActive(false);
         switchButton.gameObject.SetActive(false);
 
         pointer_punchesButton.gameObject.SetActive(false);
         pointer_kicksButton.gameObject.SetActive(false);
+        pointer_doublePunchButton.gameObject.SetActive(false);
+        pointer_cutPunchesButton.gameObject.SetActive(false);
         pointer_comboButton.gameObject.SetActive(false);
         pointer_switchButton.gameObject.SetActive(false);
     }

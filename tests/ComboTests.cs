@@ -71,6 +71,8 @@ public class ComboTests
 		versus.OnShow();
 		Host.Frame();
 
+		versus.OnShow();
+		Host.Frame();
 		Transform opponents = menuPlayers.GetChild(0);
 		Assert.Equal(2, opponents.childCount);
 		Transform box0 = opponents.GetChild(0), box1 = opponents.GetChild(1);
@@ -88,6 +90,9 @@ public class ComboTests
 		Host.Frame();
 		Assert.True(box0 == null && box1 == null);
 		Assert.Equal(1, menuPlayers.childCount);
+		versus.OnShow();
+		Host.Frame();
+		Assert.Equal(2, opponents.childCount);
 
 		versus.startMatchButtonClicked();
 		Host.Frame();
@@ -121,6 +126,9 @@ public class ComboTests
 		Assert.Equal(2, GC.GetSelectedEnemy(0));
 		Assert.Equal(new[] { 30f, 40f, 35f, 40f }, EnemyStats());
 		Assert.Equal("Night Hawk", versus.team2Name.text);
+		versus.DestroyEnemyPlayers();
+		Host.Frame();
+		Assert.Equal(0, menuPlayers.GetChild(0).childCount);
 		ControllerScript.team2 = ControllerScript.secTeam2 = 0;
 		versus.startMatchButtonClicked();
 		Assert.Equal(new[] { 5, 7 }, new[] { ControllerScript.team2, ControllerScript.secTeam2 });
@@ -313,8 +321,9 @@ public class ComboTests
 		Stage.Reset();
 		for (int n = 1; n <= 4; n++) GC.unlockItem("1_Level_" + n);
 		GC.SelectCombo(0, "{\"counts\":2,\"name\":\"SX\",\"comboNumber\":3}");
+		GC.SelectCombo(1, "{\"counts\":1,\"name\":\"BS\",\"comboNumber\":9}");
 		Combos();
-		Assert.Equal(new[] { "3x2" }, Inventory());
+		Assert.Equal(new[] { "3x2", "9x1" }, Inventory());
 		Assert.Equal(4, GC.TotalAllowedCombos);
 		Assert.Equal(new[] { false, false, false, false, false, false, true, true, true, true }, combos.Locks.Select(l => l.activeSelf));
 		Assert.Equal("Complete Level 4", combos.Locks[6].GetComponentInChildren<Text>().text);
@@ -323,7 +332,7 @@ public class ComboTests
 
 		combos.SaveEssentialData();
 		Assert.Equal("{\"counts\":2,\"name\":\"SX\",\"comboNumber\":3}", GC.GetCombo(0));
-		Assert.Equal(new[] { 3, 3 }, GC.SelectedCombos);
+		Assert.Equal(new[] { 3, 3, 9 }, GC.SelectedCombos);
 		Assert.Empty(Host.errors);
 	}
 
@@ -384,6 +393,10 @@ public class ComboTests
 		combos.BuyCombo();
 		Assert.Equal("InventoryPointer", pointing());
 		Assert.Equal("Combo is added to your inventory", tutorial.descriptionText.text);
+		combos.Attack(2);
+		Host.Run(0.3f);
+		tutorial.PointAddButton();
+		Assert.True(tutorial.tutorialPanel.activeSelf && tutorial.priceDisplayer.activeSelf && combos.myInventory.activeSelf);
 
 		tutorial.ExitTutorial();
 		Assert.Equal(ComboSelectionMenuManager.ComboMenuStates.Default, ComboSelectionMenuManager.state);

@@ -131,7 +131,9 @@ public class EntranceTests
 				EntranceEnemyInstantiate spawner = Stage.Add<EntranceEnemyInstantiate>("Enemy", main.transform);
 				Transform e = spawner.transform;
 				e.localPosition = new Vector3(20, 0, 0);
-				Stage.Child("Focus", e).tag = "EntranceEnemyFocus";
+				GameObject enemyFocus = Stage.Child("Focus", e);
+				enemyFocus.tag = "EntranceEnemyFocus";
+				enemyFocus.AddComponent<TweenRotation>().enabled = false;
 				for (int i = 0; i < 2; i++) spawner.enemiesTransforms.Add(new EntranceEnemyInstantiate.EnemyTransform { position = new Vector3(2 * i, 0, 0), scale = Vector3.one });
 				if (m > 0)
 				{
@@ -186,6 +188,9 @@ public class EntranceTests
 		Transform focus = enemy.Find("Focus");
 		Assert.True(Vector3.Distance(cam.position, focus.position) < 12f);
 		Assert.True(Vector3.Dot(cam.forward, (focus.position - cam.position).normalized) > 0.99f);
+		EntranceCamera.instance.ChangeTheDistance();
+		Host.Frames(10);
+		Assert.Equal(10f, EntranceCamera.instance.distance);
 		Assert.Empty(Host.errors);
 	}
 

@@ -178,15 +178,13 @@ public class MatchTests
 			foreach (var f in typeof(TutorialMenuManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
 				f.SetValue(tut, Stage.Child(f.Name, t));
 			tut.instructionLabel = Stage.Add<Text>("Label", tut.InstructionBar.transform);
-			tut.cutPunchesButton.SetActive(false);
-			tut.pointer_cutPunchesButton.SetActive(false);
 		}
 	}
 
 	void Next(GameObject button, GameObject pointer, string prompt)
 	{
 		Assert.Equal("Great!!!", tut.instructionLabel.text);
-		Assert.False(tut.punchesButton.activeSelf || tut.kicksButton.activeSelf || tut.comboButton.activeSelf);
+		Assert.False(tut.punchesButton.activeSelf || tut.kicksButton.activeSelf || tut.comboButton.activeSelf || tut.cutPunchesButton.activeSelf || tut.pointer_cutPunchesButton.activeSelf);
 		Host.Run(2.9f);
 		Assert.Equal("Great!!!", tut.instructionLabel.text);
 		Host.Run(0.2f);

@@ -56,9 +56,12 @@ public class RingTests
 	{
 		Stage.Reset();
 		Ring();
+		enemyFocus.tag = "Untagged";
 		Host.Frame();
 		Assert.Equal("PLAYING", cam.cameraState);
 		Assert.Equal(LevelManager.GameCameraState.OWN_FOCUS, LevelManager.cameraState);
+		Assert.Empty(Host.errors);
+		enemyFocus.tag = "EnemyCameraFocus";
 		Host.Run(5f);
 		Behind(playerFocus, 4f);
 		Assert.Empty(Host.errors);
@@ -203,13 +206,13 @@ public class RingTests
 		{
 			fighter = Stage.Add<Animation>("Fighter");
 			Stage.Add<RaycasterScript>("Eyes", fighter.transform);
-			thing = new GameObject("Thing") { layer = 14 };
+			thing = new GameObject("Thing") { layer = LayerMask.NameToLayer("Enemy") };
 			thing.transform.position = new Vector3(0f, 0f, 1.2f);
 			new GameObject("HUD") { tag = "HUD" };
 		}
 		Host.Frame();
 		Assert.False(fighter.IsPlaying("idle_1"));
-		thing.layer = LayerMask.NameToLayer("Enemy");
+		thing.layer = 11;
 		thing.transform.position = new Vector3(0f, 0f, 2f);
 		Host.Frame();
 		Assert.False(fighter.IsPlaying("idle_1"));

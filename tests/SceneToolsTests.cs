@@ -96,14 +96,14 @@ public class SceneToolsTests
 		Near(start, cam.position);
 		Near(new Vector3(10, 170, 0), cam.eulerAngles);
 
-		// Update's fixed (0, -168, -3) sets the heading: 10 units back along it, x held at 0.
-		float back = 10 * Mathf.Cos(12 * Mathf.Deg2Rad);
+		// Update's fixed (0, -168, -3) sets the heading: 10 units back along it.
+		Vector3 back = new Vector3(10 * Mathf.Sin(12 * Mathf.Deg2Rad), 6, 10 * Mathf.Cos(12 * Mathf.Deg2Rad));
 		foreach (editPlayerMenuListener.customPlayerMenuState menu in new[] { editPlayerMenuListener.customPlayerMenuState.HAIR_MENU, editPlayerMenuListener.customPlayerMenuState.BEARD_MENU, editPlayerMenuListener.customPlayerMenuState.MOUSTACHE_MENU })
 		{
 			editPlayerMenuListener.customMenuState = menu;
-			target.position += new Vector3(0, 0, -2);
+			target.position += new Vector3(1, 0, -2);
 			Host.Run(4f);
-			Near(new Vector3(0, 6, target.position.z + back), cam.position);
+			Near(new Vector3(target.position.x, 0, target.position.z) + back, cam.position);
 			Near((target.position - cam.position).normalized, cam.forward, 0.01f);
 		}
 
