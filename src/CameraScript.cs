@@ -33,7 +33,7 @@ public class CameraScript : MonoBehaviour
     /// Distance actually applied behind the target; it chases the requested distance so zoom
     /// changes ease in instead of snapping.
     /// </summary>
-    private float timeSpan;
+    private float currentDistance;
 #endregion
     
 #region shared_vaiables
@@ -216,7 +216,7 @@ public static CameraScript instance;
                 if (GameConstants.enemyInSubstitute || GameConstants.substitueInProgress)
                 {
                     // Distance and height change by 1 per frame, not per second, so the zoom speed
-                    // depends on frame rate; smoothFollow's timeSpan then eases the distance.
+                    // depends on frame rate; smoothFollow's currentDistance then eases the distance.
                     if(distance<distanceInSub){
                         distance += 1;
                     }
@@ -327,7 +327,7 @@ public static CameraScript instance;
 	}
 
 	/// <summary>
-	/// Puts the camera timeSpan units behind the target along its yaw, with damped yaw and height,
+	/// Puts the camera currentDistance units behind the target along its yaw, with damped yaw and height,
 	/// and looks at it. A null enemyPlayer also stops following once the game has started.
 	/// </summary>
 	void smoothFollow(Transform target, float distance, float height, float heightDamping, float rotationDamping)
@@ -366,17 +366,17 @@ public static CameraScript instance;
 		transform.position = target.position;
         // Grows at 5 per second and shrinks at 2 per second. Within the band from distance to
         // distance plus 0.5 it snaps to distance; for example, 4.3 with a distance of 4 becomes 4.
-        if(timeSpan<distance){
-            timeSpan += Time.deltaTime * 5;
+        if(currentDistance<distance){
+            currentDistance += Time.deltaTime * 5;
         }
-        else if(timeSpan>(distance+0.5f)){
-            timeSpan -= Time.deltaTime * 2;
+        else if(currentDistance>(distance+0.5f)){
+            currentDistance -= Time.deltaTime * 2;
         }
         else {
-            timeSpan=distance;
+            currentDistance=distance;
         }
 
-        transform.position -= currentRotation * Vector3.forward * timeSpan;
+        transform.position -= currentRotation * Vector3.forward * currentDistance;
 		// Set the height of the camera
 		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 

@@ -27,7 +27,7 @@ public class CutSceneCamera : MonoBehaviour
     public float heightDamping = 2.0f;
     public float rotationDamping = 3.0f;
     private float countTimer = 100.0f;
-    private float timeSpan;
+    private float currentDistance;
 
     public bool shouldTrack;
 
@@ -86,26 +86,26 @@ public class CutSceneCamera : MonoBehaviour
         transform.position = target.position;
 
         //adding camera shake effect
-        if (timeSpan < distance)
+        if (currentDistance < distance)
         {
             // Grows toward distance at 5 units per second; with distance 10 it reaches full range
             // in about 2 seconds.
-            timeSpan += Time.deltaTime * 5;
+            currentDistance += Time.deltaTime * 5;
         }
-        else if (timeSpan > (distance + .5f))
+        else if (currentDistance > (distance + .5f))
         {
             // Shrinks at 2 units per second only when more than half a unit past distance, so
             // values between distance and distance+0.5 snap to distance.
-            timeSpan -= Time.deltaTime * 2;
+            currentDistance -= Time.deltaTime * 2;
         }
         else
         {
-            timeSpan = distance;
+            currentDistance = distance;
         }
 
-        // Steps back from the target along the damped heading by the current shake offset, not by
+        // Steps back from the target along the damped heading by currentDistance, not by
         // distance directly.
-        transform.position -= currentRotation * Vector3.forward * timeSpan;
+        transform.position -= currentRotation * Vector3.forward * currentDistance;
 
         // Set the height of the camera  
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class EntranceCamera : MonoBehaviour {
 
     public Transform target;
-    float timeSpan;
+    float currentDistance;
     public bool shouldTrack;
     public Transform enemyPlayer;
     public Transform ownPlayer;
@@ -131,7 +131,7 @@ public class EntranceCamera : MonoBehaviour {
     }
     /// <summary>
     /// Damped follow: yaw and height ease toward the target at rotationDamping and heightDamping
-    /// per second, while the pull-back distance is eased separately through timeSpan.
+    /// per second, while the pull-back distance is eased separately through currentDistance.
     /// </summary>
     void smoothFollow(Transform target, float distance, float height, float heightDamping, float rotationDamping) {
         float wantedRotationAngle = target.eulerAngles.y;
@@ -147,17 +147,17 @@ public class EntranceCamera : MonoBehaviour {
 
         transform.position = target.position;
 
-        // timeSpan grows at 5 units/s until it reaches distance, shrinks at 2 units/s if more than
+        // currentDistance grows at 5 units/s until it reaches distance, shrinks at 2 units/s if more than
         // 0.5 over, and inside that band snaps to distance; e.g. from 0 to 10 takes about 2 s.
-        if (timeSpan < distance) {
-            timeSpan += Time.deltaTime * 5;
-        } else if (timeSpan > distance + 0.5f) {
-            timeSpan -= Time.deltaTime * 2;
+        if (currentDistance < distance) {
+            currentDistance += Time.deltaTime * 5;
+        } else if (currentDistance > distance + 0.5f) {
+            currentDistance -= Time.deltaTime * 2;
         } else {
-            timeSpan = distance;
+            currentDistance = distance;
         }
 
-        transform.position -= currentRotation * Vector3.forward * timeSpan;
+        transform.position -= currentRotation * Vector3.forward * currentDistance;
         // Height is replaced after the offset so only the damped height applies, not the target's.
         transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
         transform.LookAt(target, Vector3.up);
