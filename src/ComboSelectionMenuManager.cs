@@ -445,9 +445,9 @@ public class ComboSelectionMenuManager : MonoBehaviour
             showCombosButton.SetActive(false);
             combosShown = true;
 
-            Invoke("CombosHidden", 1f);
+            Invoke("RaiseCombosShown", 1f);
         }
-        void CombosHidden()
+        void RaiseCombosShown()
         {
             OnCombosShown.Invoke();
         }
@@ -732,9 +732,9 @@ public class ComboSelectionMenuManager : MonoBehaviour
                 lastDisabledButton = inventoryContainer.transform.GetChild(1).transform.GetChild(1).GetComponent<Button>();
                 lastDisabledButton.interactable = false;
                 colorOfRemoveText = lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color;
-                // The colour values are as written, with alpha 100 of 255.
-                Color32 grayColor = new Color32(0, 255, 0, 100);
-                lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = grayColor;
+                // Translucent green, alpha 100 of 255.
+                Color32 disabledTextColor = new Color32(0, 255, 0, 100);
+                lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = disabledTextColor;
             }
         }
         void AddedButton()
