@@ -24,7 +24,7 @@ public class HeaderMenuListener : MonoBehaviour
         ControllerScript.team1 = GameConstants.mySelectedTeam;
         updateCoins();
         coinsLabel.text = string.Empty + GameConstants.getCoins();
-        playerName.transform.parent.GetComponent<InputField>().text = GameConstants.getPlayerName().ToString();
+        playerName.transform.parent.GetComponent<InputField>().text = GameConstants.getPlayerName();
 		// GetSelectedPlayer is treated as 1-based, so a value of 0 would index -1 and throw.
 		ownFace1.sprite=PrefabsContainer.instance.playerAvatars[GameConstants.GetSelectedPlayer(0)-1];
 		ownFace2.sprite = PrefabsContainer.instance.playerAvatars[GameConstants.GetSelectedPlayer(1) - 1];

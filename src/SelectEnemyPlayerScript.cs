@@ -323,10 +323,10 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 		if (GameConstants.mode == GameConstants.GameMode.MAP_MATCH) {
 			// In map mode the stats grow by 2 per level, with a higher quickness base. For
 			// example, level 5 gives defence, stamina and strength 40 and quickness 70.
-			GameConstants.ENEMY_DEFENCE_VALUE = 30 + (((float)GameConstants.MapLevelNo)*2);
-			GameConstants.ENEMY_STAMINA_VALUE = 30 + (((float)GameConstants.MapLevelNo)*2);
-			GameConstants.ENEMY_STRENGTH_VALUE = 30 + (((float)GameConstants.MapLevelNo)*2);
-			GameConstants.ENEMY_QUICKNESS_VALUE = 60 + (((float)GameConstants.MapLevelNo)*2);
+			GameConstants.ENEMY_DEFENCE_VALUE = 30 + GameConstants.MapLevelNo * 2;
+			GameConstants.ENEMY_STAMINA_VALUE = 30 + GameConstants.MapLevelNo * 2;
+			GameConstants.ENEMY_STRENGTH_VALUE = 30 + GameConstants.MapLevelNo * 2;
+			GameConstants.ENEMY_QUICKNESS_VALUE = 60 + GameConstants.MapLevelNo * 2;
 		} else if (GameConstants.mode == GameConstants.GameMode.CLASHMODE) {
 			// In clash mode the stats depend only on the match number, not on which opponent is
 			// shown. Unlisted match numbers get the same values as match 1.

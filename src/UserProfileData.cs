@@ -89,7 +89,7 @@ public class UserProfileData : MonoBehaviour
         if (indexOfTeam1 >= arrayOfTeamLogo.Length)
             indexOfTeam1 = 1;
 
-        team1Logo.spriteName = ControllerScript.getTeamNameInt((int)indexOfTeam1);
+        team1Logo.spriteName = ControllerScript.getTeamNameInt(indexOfTeam1);
         ControllerScript.team1 = indexOfTeam1;
         // Scaling from zero before ScaleTo gives the pop-in effect on each change.
         team1Logo.gameObject.transform.localScale = new Vector3(0, 0, 0);
@@ -104,7 +104,7 @@ public class UserProfileData : MonoBehaviour
         if (indexOfTeam1 < 1)
             indexOfTeam1 = arrayOfTeamLogo.Length - 1;
 
-        team1Logo.spriteName = ControllerScript.getTeamNameInt((int)indexOfTeam1);
+        team1Logo.spriteName = ControllerScript.getTeamNameInt(indexOfTeam1);
         ControllerScript.team1 = indexOfTeam1;
         team1Logo.gameObject.transform.localScale = new Vector3(0, 0, 0);
         iTween.ScaleTo(team1Logo.gameObject, iTween.Hash("x", 1, "y", 1, "z", 1, "Time", 0.05f, "EaseType", "easeOutBounce"));
