@@ -75,11 +75,11 @@ public class ComboTutorialManager : MonoBehaviour
         originToMoveTo.SetActive(false);
         itemsContainer.SetActive(false);
     }
-    IEnumerator WaitForComboToPlay(float w)
+    IEnumerator WaitForComboToPlay(float ofSeconds)
     {
         // Returns 0.25 s before the clip ends, which is slightly earlier than the manager's own
         // reset at 0.3 s before the end.
-        yield return new WaitForSeconds(w - 0.25f);
+        yield return new WaitForSeconds(ofSeconds - 0.25f);
         priceDisplayer.SetActive(true);
         tutorialPanel.SetActive(true);
         originToMoveTo.SetActive(true);

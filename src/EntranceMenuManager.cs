@@ -113,18 +113,17 @@ public class EntranceMenuManager : MonoBehaviour {
 	void InitialiseAllMenuItems(){
 		for (int i = 0; i < GameConstants.TotalPlayers; i++)
 		{
-			GameObject tempObj = Instantiate(PrefabsContainer.instance.Wrestlers[i]);
-			tempObj.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuEntrance") as RuntimeAnimatorController;
+			GameObject dancePlayer = Instantiate(PrefabsContainer.instance.Wrestlers[i]);
+			dancePlayer.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuEntrance") as RuntimeAnimatorController;
 
-			tempObj.transform.parent = targetPosition.transform;
-			tempObj.transform.localPosition = Vector3.zero;
-			tempObj.transform.localEulerAngles = Vector3.zero;
-			tempObj.transform.localScale = Vector3.one;
+			dancePlayer.transform.parent = targetPosition.transform;
+			dancePlayer.transform.localPosition = Vector3.zero;
+			dancePlayer.transform.localEulerAngles = Vector3.zero;
+			dancePlayer.transform.localScale = Vector3.one;
 			// Dancers are spread 2 units apart along local x.
-			tempObj.transform.localPosition = new Vector3(2 * i, 0, 0);
-			dancePlayers[i] = tempObj;
-			dancePlayersAnim[i] = tempObj.GetComponent<Animator>();
-			int[] YellowBlueVariations= { 3,6 };
+			dancePlayer.transform.localPosition = new Vector3(2 * i, 0, 0);
+			dancePlayers[i] = dancePlayer;
+			dancePlayersAnim[i] = dancePlayer.GetComponent<Animator>();
 			int index = Random.Range(0, 2);
 			dancePlayersAnim[i].SetBool("PlayerDance", true);
 			// BlendValue is 0 or 1 here (Random.Range int upper bound is exclusive).
@@ -185,7 +184,6 @@ public class EntranceMenuManager : MonoBehaviour {
 		for (int i = 0; i < GameConstants.TotalPlayers; i++)
 		{
 			dancePlayers[i].SetActive(true);
-			int[] YellowBlueVariations= { 3,6 };
 			int index = Random.Range(0, 2);
 			dancePlayersAnim[i].SetBool("PlayerDance", true);
 			dancePlayersAnim[i].SetFloat("BlendValue", index);

@@ -113,8 +113,8 @@ public class HeaderMenuListener : MonoBehaviour
     /// </summary>
     public void showRewardedVideo()
     {
-        GameObject mAdMobAdView = GameObject.FindGameObjectWithTag("UI");
-        if (mAdMobAdView != null)
+        GameObject adControllerObject = GameObject.FindGameObjectWithTag("UI");
+        if (adControllerObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
@@ -154,8 +154,8 @@ public class HeaderMenuListener : MonoBehaviour
 
     public void moreGamesButtonClicked()
     {
-        GameObject mAdMobAdView = GameObject.FindGameObjectWithTag("UI");
-        if (mAdMobAdView != null)
+        GameObject adControllerObject = GameObject.FindGameObjectWithTag("UI");
+        if (adControllerObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnMoreGames;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();

@@ -68,11 +68,11 @@ public class InsufficientAmountDialogListener : MonoBehaviour
         // Marks the reward as coming from this dialog so the ad flow can credit it accordingly.
         // The dialog stays open while the ad runs.
         GameConstants.rewardCurrentState = GameConstants.AdRewardStates.Insufficient;
-        GameObject mAdMobAdView = GameObject.FindGameObjectWithTag("UI");
-        if (mAdMobAdView != null)
+        GameObject adControllerObject = GameObject.FindGameObjectWithTag("UI");
+        if (adControllerObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
-            mAdMobAdView.GetComponent<AdController>().ChangeState();
+            adControllerObject.GetComponent<AdController>().ChangeState();
         }
     }
 
@@ -80,12 +80,12 @@ public class InsufficientAmountDialogListener : MonoBehaviour
     {
         BackgroundMusicController.instance.playButtonClickSound();
         GameConstants.rewardCurrentState = GameConstants.AdRewardStates.Insufficient;
-        GameObject mAdMobAdView = GameObject.FindGameObjectWithTag("UI");
+        GameObject adControllerObject = GameObject.FindGameObjectWithTag("UI");
 
-        if (mAdMobAdView != null)
+        if (adControllerObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
-            mAdMobAdView.GetComponent<AdController>().ChangeState();
+            adControllerObject.GetComponent<AdController>().ChangeState();
         }
     }
 }
