@@ -8,8 +8,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
     GameObject myPlayer;
 	GameObject opponentPlayer;
 	GameObject parentBox;
-	Vector3 player;
-	Vector3 aiPlayer;
+	Vector3 myPlayerPosition;
+	Vector3 opponentPosition;
 	public Text team1Name;
 	public Text team2Name;
 
@@ -127,10 +127,10 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 		// them after a tween has started would record a shifted position.
 		myPlayer = GameObject.FindGameObjectWithTag ("MenuPlayer");
 		if (myPlayer) {
-			player = myPlayer.transform.position;
+			myPlayerPosition = myPlayer.transform.position;
 		}
 		opponentPlayer = GameObject.FindGameObjectWithTag ("OponentTeam");
-		aiPlayer = opponentPlayer.transform.position;
+		opponentPosition = opponentPlayer.transform.position;
 
 
 
@@ -491,18 +491,18 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 
 	/// <summary>
 	/// Moves each figure to an offset start position and tweens it back over 0.175 s to the
-	/// position captured in OnShow. Calling this before OnShow has stored player and aiPlayer would
-	/// tween toward the zero vector.
+	/// position captured in OnShow. Calling this before OnShow has stored myPlayerPosition and
+	/// opponentPosition would tween toward the zero vector.
 	/// </summary>
 	void transformPlayers()
 	{
 		if (myPlayer) {
-			myPlayer.transform.position = new Vector3 (player.x + 2f, player.y, player.z - 4f);
-			iTween.MoveTo (myPlayer, iTween.Hash ("x", player.x, "z",  player.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
+			myPlayer.transform.position = new Vector3 (myPlayerPosition.x + 2f, myPlayerPosition.y, myPlayerPosition.z - 4f);
+			iTween.MoveTo (myPlayer, iTween.Hash ("x", myPlayerPosition.x, "z",  myPlayerPosition.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
 		}
 		if (opponentPlayer) {
-			opponentPlayer.transform.position = new Vector3 (aiPlayer.x - 12f, aiPlayer.y, aiPlayer.z - 3f);
-			iTween.MoveTo (opponentPlayer, iTween.Hash ("x", aiPlayer.x, "z", aiPlayer.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
+			opponentPlayer.transform.position = new Vector3 (opponentPosition.x - 12f, opponentPosition.y, opponentPosition.z - 3f);
+			iTween.MoveTo (opponentPlayer, iTween.Hash ("x", opponentPosition.x, "z", opponentPosition.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
 		}
     }
 
