@@ -365,7 +365,7 @@ public static CameraScript instance;
 		// distance meters behind the target
 		transform.position = target.position;
         // Grows at 5 per second and shrinks at 2 per second. Within the band from distance to
-        // distance plus 0.5 it snaps to distance; for example, 4.3 with a distance of 4 becomes 4.
+        // distance plus 0.5 it snaps to distance.
         if(currentDistance<distance){
             currentDistance += Time.deltaTime * 5;
         }

@@ -24,7 +24,6 @@ public class CoinsRewardManager : MonoBehaviour
 	public void onClick_AcceptReward()
 	{
 		LoadingScreen.CoinsRewardReceivedok = true;
-		// Adds 50 coins, so 120 becomes 170.
 		GameConstants.updateCoins(GameConstants.getCoins() + 50);
 		PlayerPrefs.SetInt("RewardedCoinsDialog", 0);
 		PlayerPrefs.Save();

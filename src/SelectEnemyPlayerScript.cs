@@ -301,8 +301,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour {
 	void SetupValues()
 	{
         Debug.Log(strengthSlider.value);
-        // Averages the four enemy stats and scales them from 0-100 to the slider's 0-1 range. For
-        // example, 40, 40, 40 and 70 give (0.4 + 0.4 + 0.4 + 0.7) / 4 = 0.475.
+        // Averages the four enemy stats and scales them from 0-100 to the slider's 0-1 range.
         strengthSlider.value = (GameConstants.ENEMY_QUICKNESS_VALUE / 100f + GameConstants.ENEMY_DEFENCE_VALUE / 100f + GameConstants.ENEMY_STAMINA_VALUE / 100f + GameConstants.ENEMY_STRENGTH_VALUE / 100f) / 4f;
         Debug.Log(strengthSlider.value);
         enemy.GetComponent<Animator> ().runtimeAnimatorController = parentBox.GetComponent<Animator> ().runtimeAnimatorController;

@@ -83,8 +83,7 @@ public class UserProfileData : MonoBehaviour
      * These functions deals with up and down arrow clicked
      */
     public void downArrowClicked() {
-        // Index 0 is skipped, so valid teams run from 1 to Length - 1; with 5 entries the index
-        // steps 4 then back to 1.
+        // Index 0 is skipped, so valid teams run from 1 to Length - 1.
         indexOfTeam1++;
         if (indexOfTeam1 >= arrayOfTeamLogo.Length)
             indexOfTeam1 = 1;
